@@ -124,10 +124,10 @@ public class ExperienceManager : MonoBehaviour {
             totalExpEarned += expPoints * (UserPrefs.questIterations + 1);
 
             // Loops so a large award can cross several levels; it stops once the points left fall
-            // below expNeeded.
+            // below expNeeded or the last level is reached.
             while (true)
             {
-                if ((currentExpPoints - expNeeded) >= 0)
+                if ((currentExpPoints - expNeeded) >= 0 && currentExpLevel < totalExpLevels)
                 {
                     currentExpLevel++;
 

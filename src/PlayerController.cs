@@ -711,6 +711,7 @@ public class PlayerController : MonoBehaviour
         {
             isBusy = true;
             isAttack = true;
+            Variables.isAttackCage = true;
             playerAnimationController.attackAnimation();
             // Attack locks input for 1.0 s, and a charged attack for 1.3 s. These times should
             // stay in step with the animation lengths.

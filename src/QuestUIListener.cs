@@ -527,6 +527,7 @@ public class QuestUIListener : MonoBehaviour {
 	public void HideDescriptionPanel() {
 		questDetail.GetComponent<Animator> ().SetBool ("goHide", true);
 		isQuestDescriptionAlive = false;
+		GameObject.FindGameObjectWithTag ("QuestDescription").GetComponent<InstantiatePendingMenu> ().instantiateUnlockMenu ();
 	}
 	
 	/// <summary>

@@ -110,7 +110,7 @@ public class SpawnManager : MonoBehaviour {
 		{
 			tempAnimal =  (GameObject) Instantiate(hare, animal.animalPosition, animal.animalRotation);
 		}
-		else if (animal.animalID == 10) 
+		else if (animal.animalID == 11) 
 		{
 			tempAnimal =  (GameObject) Instantiate(rhino, animal.animalPosition, animal.animalRotation);
 		}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MateManager : MonoBehaviour
+{
+    public GameObject mateLockIcon;
+
+    public void setLockIconFalse()
+    {
+        mateLockIcon.SetActive(false);
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SleepController : MonoBehaviour
+{
+    // Game time of the player's last sleep.
+    public static float timeStamp;
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// On the animals tagged Type2Animal.
+/// </summary>
+public class Type2NPCAnimalController : NPCAnimalController
+{
+}

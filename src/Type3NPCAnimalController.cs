@@ -1,0 +1,6 @@
+/// <summary>
+/// On the animals tagged Type3Animal.
+/// </summary>
+public class Type3NPCAnimalController : NPCAnimalController
+{
+}
