@@ -62,7 +62,9 @@ public static class Scene
         claws.claw = Add("Claw", "Untagged", player.transform, 0, 1);
         claws.claw.AddComponent<SphereCollider>();
         claws.claw.AddComponent<TrailRenderer>();
+        // The cage hitbox has a body of its own, so that its touches do not reach the claws.
         GameObject cageHitbox = Add("AttackHitbox", "Untagged", player.transform, 0, 1);
+        cageHitbox.AddComponent<Rigidbody>();
         cageHitbox.AddComponent<BoxCollider>().isTrigger = true;
         cageHitbox.AddComponent<AttackController>();
         Add("DustEffectFront", "Untagged", player.transform, 0, 0.5f).AddComponent<ParticleSystem>();
