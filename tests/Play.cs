@@ -122,5 +122,6 @@ public static class Play
     public static void PlaceAt(float x, float z)
     {
         Player.position = new Vector3(x, Scene.ground, z);
+        Player.rotation = Quaternion.identity;
     }
 }
