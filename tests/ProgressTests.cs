@@ -242,6 +242,10 @@ public class ProgressTests
         Play.PlaceAt(0, 0);
         Play.Do("wait 0.1");
         Assert.Equal(5, UserPrefs.stealthCounter);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("StealthModeItem"));
+        Play.PlaceAt(0, -30);
+        Play.Do("wait 60");
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("StealthModeItem").Length);
     }
 
     static Rect Blip(string texture)
