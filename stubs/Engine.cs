@@ -345,7 +345,7 @@ namespace UnityEngine
         /// </summary>
         internal static Object Copy(Object original, Vector3 position, Quaternion rotation)
         {
-            GameObject source = original as GameObject ?? ((Component)original).gameObject;
+            GameObject source = (GameObject)original;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject copy = CopyTree(source, map);
             copy.name = source.name + "(Clone)";
@@ -359,7 +359,7 @@ namespace UnityEngine
                 }
             }
             AwakeTree(copy);
-            return map[original];
+            return copy;
         }
 
         static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map)

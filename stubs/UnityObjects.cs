@@ -40,7 +40,7 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original)
         {
-            GameObject source = original as GameObject ?? ((Component)original).gameObject;
+            GameObject source = (GameObject)original;
             return Engine.Copy(original, source.transform.position, source.transform.rotation);
         }
 
