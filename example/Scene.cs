@@ -135,7 +135,7 @@ public static class Scene
         water.size = new Vector3(10, 1, 10);
         water.isTrigger = true;
         Add("SleepingPlace", "SleepingPlace", null, 5, -5);
-        Add("Meat", "Eatable", null, -2, -2).AddComponent<SphereCollider>();
+        Add("Meat", "Eatable", null, -2, -3).AddComponent<SphereCollider>();
         Item("AttackBuffItem", 3, 0);
         Item("StealthModeItem", -3, 0);
         Add("Cage", "Cage", null, 6, -8).AddComponent<BoxCollider>();
@@ -202,8 +202,8 @@ public static class Scene
         radar.radarZoom = 1f;
         radar.radarMaxDistance = 50f;
         radar.radarBG = Art("radar");
-        radar.blipPlayer = Art("Player");
-        radar.blipFOV = Art("arrow");
+        radar.blipPlayer = Art("Player_radar");
+        radar.blipFOV = Art("arrow_radar");
         radar.blipLion = Art("lion");
         radar.blipBear = Art("bear");
         radar.blipElephant = Art("elephant");
@@ -255,7 +255,6 @@ public static class Scene
         {
             Text step = Label("lbl_TutorialStep" + i, tutorial.transform);
             step.text = steps[i];
-            step.gameObject.SetActive(i == UserPrefs.tutorialLevel);
             tutorial.steps[i] = step.gameObject;
         }
 

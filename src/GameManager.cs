@@ -89,6 +89,8 @@ public class GameManager : SingeltonBase<GameManager>
         {
             return;
         }
+        // Any paid purchase removes the ads.
+        UserPrefs.isIgnoreAds = true;
         if (packageId != string.Empty)
         {
             UserPrefs.totalCoins += int.Parse(Regex.Match(packageId, "[0-9]+$").Value);

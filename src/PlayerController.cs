@@ -702,6 +702,8 @@ public class PlayerController : MonoBehaviour
                     playerAnimationController.eatAnimation();
                 }
             }
+            // With nothing edible in reach no eat animation calls setFree, so the player stays free.
+            isBusy = isEat;
         }
     }
 

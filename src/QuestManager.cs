@@ -11,8 +11,8 @@ public class QuestManager : MonoBehaviour
 {
     private List<int> selectedQuest;
     /// <summary>
-    /// Indexed by ExperienceManager.currentQuest; entries 0 to 19 are filled in Start, and a list
-    /// holds one ID per required kill.
+    /// Indexed by ExperienceManager.currentQuest; entries 0 to 19 are filled in Start and again when
+    /// each is finished, and a list holds one ID per required kill.
     /// </summary>
     public List<int>[] questInfo = new List<int>[20];
 
@@ -183,6 +183,8 @@ public class QuestManager : MonoBehaviour
             GetComponent<ExperienceManager>().saveExp(questExp);
 
             //update the quest
+            // The kills have emptied this quest's list; it is filled again for the next round.
+            loadQuest(ExperienceManager.currentQuest);
             ExperienceManager.currentQuest++;
 
             // Runs after the increment, so the boss appears when quest 9 or 14 starts, not when it

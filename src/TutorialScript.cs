@@ -13,6 +13,11 @@ public class TutorialScript : MonoBehaviour
         instance = this;
     }
 
+    void Start()
+    {
+        NextTut();
+    }
+
     /// <summary>
     /// Shows the step for UserPrefs.tutorialLevel and hides the others.
     /// </summary>

@@ -121,9 +121,10 @@ public class HuntingTests
     {
         Play.Start(null, delegate { ExperienceManager.currentQuest = 7; });
         Play.PlaceAt(0, 0);
-        Play.Do("send Player playerEat", "wait 3", "send Player setFree");
+        Play.Do("send Player playerEat", "wait 3", "touch began 400 300", "touch moved 400 400", "wait 1", "touch ended 400 400");
         Assert.False(Animal("Rat").getDeathStatus());
         Assert.NotNull(Play.Find("Rat"));
+        Assert.True(Play.Player.position.z > 0);
 
         foreach (string name in new string[] { "Lion", "Cat", "Rat" })
         {

@@ -11,16 +11,17 @@ public class MenuTests
     }
 
     [Fact]
-    public void AStorePurchaseChangesNothingUnpaidAndPaidAddsItsCoinsOrRemovesTheAds()
+    public void AStorePurchaseChangesNothingUnpaidAndPaidAddsItsCoinsAndRemovesTheAds()
     {
         string saves = Play.Start();
         Play.Do("send btn_Package1 BtnOnClick");
         Assert.Equal(0, UserPrefs.totalCoins);
+        Assert.False(UserPrefs.isIgnoreAds);
         Assert.Equal("0", Label("lbl_CoinsStoreMenu"));
         Assert.Contains("buttonClick", Play.Played());
 
         Billing.SetPaid(true);
-        Play.Do("send btn_Package2 BtnOnClick", "send removAds BtnOnClick");
+        Play.Do("send btn_Package2 BtnOnClick");
         Billing.SetPaid(false);
         Assert.Equal(8000, UserPrefs.totalCoins);
         Assert.Equal("8000", Label("lbl_CoinsStoreMenu"));
@@ -32,6 +33,13 @@ public class MenuTests
         Assert.True(UserPrefs.isIgnoreAds);
         Assert.Null(Play.Find("lbl_Ad"));
         Assert.Equal("", Play.Get<LoadingMenuAdLabel>("AdLabel").AdText.text);
+
+        Play.Start();
+        Billing.SetPaid(true);
+        Play.Do("send removAds BtnOnClick");
+        Billing.SetPaid(false);
+        Assert.True(UserPrefs.isIgnoreAds);
+        Assert.Equal(0, UserPrefs.totalCoins);
     }
 
     [Fact]

@@ -113,5 +113,9 @@ public class MovingTests
         Assert.Contains("tutorialLevel\t1", File.ReadAllText(Path.Combine(saves, "PlayerPrefs.txt")));
         Assert.Null(Play.Find("lbl_TutorialStep0"));
         Assert.NotNull(Play.Find("lbl_TutorialStep1"));
+
+        Play.Start(saves);
+        Assert.Null(Play.Find("lbl_TutorialStep0"));
+        Assert.NotNull(Play.Find("lbl_TutorialStep1"));
     }
 }

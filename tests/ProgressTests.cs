@@ -138,6 +138,20 @@ public class ProgressTests
     }
 
     [Fact]
+    public void AQuestFinishedEarlierInTheSessionNeedsItsPreyAgainInTheNextRound()
+    {
+        Play.Start();
+        Kill("Rat");
+        ExperienceManager.currentQuest = 19;
+        Play.Do("send Manager setQuestCount");
+        Kill("Lion");
+        Kill("Elephant");
+        Kill("Sheep");
+        Assert.Equal(0, ExperienceManager.currentQuest);
+        Assert.Equal(1, Constants.currentQuestCount);
+    }
+
+    [Fact]
     public void TheHintArrowPointsAtTheNextQuestsNearestLivingPrey()
     {
         Play.Start();
@@ -258,6 +272,7 @@ public class ProgressTests
     {
         Play.Start();
         Play.Do("wait 0.1");
+        Assert.Single(GUI.drawn.FindAll(draw => draw.Value.name.Contains("Player")));
         Rect deer = Blip("deer");
         Assert.Equal(1024f / 35, deer.width);
         Play.Player.rotation = Quaternion.Euler(0, 90, 0);
