@@ -205,7 +205,7 @@ public class QuestManager : MonoBehaviour
             questUIListener.SendMessage("BlinkQuestPanel");
 
             if(ExperienceManager.currentQuest > 0) {
-                SingeltonBase<GAManager>.Instance.LogDesignEvent("Tutorial::Quest" + (ExperienceManager.currentQuest + 1) + "::Complete");
+                SingeltonBase<GAManager>.Instance.LogDesignEvent("Tutorial::Quest" + ExperienceManager.currentQuest + "::Complete");
             }
 
             UserPrefs.totalCoins += 10;

@@ -75,8 +75,8 @@ public class SpawnManager : MonoBehaviour {
 		// Sets the flag so the radar picks up the new animal.
 		GameObject.FindWithTag ("radar").GetComponent<RadarNew>().setSearchFlag();
 			
-        // An ID with no branch leaves this empty object in the scene, parented under AnimalSetup.
-        GameObject tempAnimal = new GameObject();
+        // An ID with no branch leaves an empty object in the scene, parented under AnimalSetup.
+        GameObject tempAnimal;
 
         if (animal.animalID == 0) 
 		{
@@ -129,6 +129,10 @@ public class SpawnManager : MonoBehaviour {
 		else if (animal.animalID == 14) 
 		{
 			tempAnimal =  (GameObject) Instantiate(goat, animal.animalPosition, animal.animalRotation);
+		}
+		else
+		{
+			tempAnimal = new GameObject();
 		}
 
 		tempAnimal.transform.parent = GameObject.FindWithTag ("AnimalSetup").transform;
