@@ -12,7 +12,7 @@ public class AttributeManager : MonoBehaviour
     /// Matches by substring in branch order, so the first matching name wins; a name containing two
     /// animal words gets the earlier entry.
     /// </summary>
-    public AttributeBO setAtrributes(GameObject obj)
+    public AttributeBO setAttributes(GameObject obj)
     {
 
         AttributeBO ab = new AttributeBO();

@@ -42,13 +42,13 @@ public class GAManager : SingeltonBase<GAManager>
         GA.API.Design.NewEvent(eventName);
     }
 
-    public void LogErrorEvent(GA_Error.SeverityType serverityType,string error)
+    public void LogErrorEvent(GA_Error.SeverityType severityType,string error)
     {
         if (UserPrefs.isAmazonBuild)
         {
             return;
         }
-        GA.API.Error.NewEvent(serverityType, error);
+        GA.API.Error.NewEvent(severityType, error);
 
     }
 

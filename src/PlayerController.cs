@@ -468,8 +468,8 @@ public class PlayerController : MonoBehaviour
             // way.
             if (UserPrefs.stealthCounter < 5)
             {
-                GameObject.FindWithTag("Manager").GetComponent<StealthManager>().incrementStealhCount();
-                GameObject.FindWithTag("Manager").GetComponent<StealthManager>().displatytStealthLabelCount();
+                GameObject.FindWithTag("Manager").GetComponent<StealthManager>().incrementStealthCount();
+                GameObject.FindWithTag("Manager").GetComponent<StealthManager>().displayStealthLabelCount();
             }
             PowerUpBO powerUpBO = new PowerUpBO();
             powerUpBO.powerUpID = 1;
@@ -754,8 +754,8 @@ public class PlayerController : MonoBehaviour
             }
             else
             {
-                GameObject levelComplete = Instantiate(Resources.Load("uGUIMenus/CongratulationsMenu")) as GameObject;
-                Destroy(levelComplete, 5);
+                GameObject congratulationsMenu = Instantiate(Resources.Load("uGUIMenus/CongratulationsMenu")) as GameObject;
+                Destroy(congratulationsMenu, 5);
             }
         }
         isBusy = false;
@@ -794,8 +794,8 @@ public class PlayerController : MonoBehaviour
     {
         GameObject.FindGameObjectWithTag("Manager").GetComponent<EventHandler>().setPlayerStatsOnSleep();
         SleepController.timeStamp = Time.time;
-        GameObject levelComplete = Instantiate(Resources.Load("uGUIMenus/CongratulationsMenu")) as GameObject;
-        Destroy(levelComplete, 5);
+        GameObject congratulationsMenu = Instantiate(Resources.Load("uGUIMenus/CongratulationsMenu")) as GameObject;
+        Destroy(congratulationsMenu, 5);
         DayNightController dayNightManager = GameObject.FindGameObjectWithTag("DayNightManager").GetComponent<DayNightController>();
         // Day, Dawn and Dusk switch to night, and Night switches to day. Any other phase is left
         // unchanged.

@@ -10,16 +10,16 @@ public class StealthManager : MonoBehaviour
 
     void Start()
     {
-        displatytStealthLabelCount();
+        displayStealthLabelCount();
     }
 
-    public void incrementStealhCount()
+    public void incrementStealthCount()
     {
         UserPrefs.stealthCounter++;
         UserPrefs.Save();
     }
 
-    public void displatytStealthLabelCount()
+    public void displayStealthLabelCount()
     {
         lbl_stealthCount.text = "Stealth: " + UserPrefs.stealthCounter;
     }
@@ -38,7 +38,7 @@ public class StealthManager : MonoBehaviour
             UserPrefs.stealthCounter--;
             UserPrefs.Save();
             Variables.isStealth = true;
-            displatytStealthLabelCount();
+            displayStealthLabelCount();
         }
     }
 }

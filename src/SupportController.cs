@@ -17,7 +17,7 @@ public class SupportController : MonoBehaviour
 
     void Start()
     {
-        AttributeBO attributes = new AttributeManager().setAtrributes(gameObject);
+        AttributeBO attributes = new AttributeManager().setAttributes(gameObject);
         walkSpeed = attributes.walkSpeed;
         runSpeed = attributes.runSpeed;
         player = GameObject.FindWithTag("Player");

@@ -31,12 +31,12 @@ public class Test : MonoBehaviour {
     {
         if (isLerp)
         {
-            float valueLerped = lerpCalulcate();
+            float valueLerped = lerpCalculate();
 
         }
     }
 
-    float lerpCalulcate()
+    float lerpCalculate()
     {
         float timeSinceStarted = Time.time - lerpStartingTime;
 

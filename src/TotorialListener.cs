@@ -11,8 +11,8 @@ public class TotorialListener : MonoBehaviour {
 	void Start () {
 		// Episode and level are one-based; the target is the level's time minus the 20 s accepting
 		// removes, e.g. 90 becomes 70.
-		string timeFor4tar = (Constants.timePerLevel[UserPrefs.currentEpisode-1,UserPrefs.currentLevel-1] - 20.0f).ToString();
-		challengeText.GetComponent<Text>().text = "Complete this levele in " + timeFor4tar + " seconds without any fault to earn bonus points.";
+		string targetTime = (Constants.timePerLevel[UserPrefs.currentEpisode-1,UserPrefs.currentLevel-1] - 20.0f).ToString();
+		challengeText.GetComponent<Text>().text = "Complete this levele in " + targetTime + " seconds without any fault to earn bonus points.";
 	}
 
 	// Update is called once per frame

@@ -7,7 +7,7 @@ namespace Prime31
 	/// </summary>
 	public class SocialManager : MonoBehaviour
 	{
-		public bool TwitterIsLogedIn()
+		public bool TwitterIsLoggedIn()
 		{
 			return Twitter.isLoggedIn();
 		}

@@ -17,12 +17,12 @@ namespace Prime31
             {
                 GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
 
-                SocialManager soundmanger;
+                SocialManager socialManager;
                 // Needs an active object tagged SocialManager with a SocialManager component;
                 // otherwise FindWithTag returns null and GetComponent throws.
-                soundmanger = GameObject.FindWithTag("SocialManager").GetComponent<SocialManager>();
+                socialManager = GameObject.FindWithTag("SocialManager").GetComponent<SocialManager>();
 
-                if (soundmanger.TwitterIsLogedIn())
+                if (socialManager.TwitterIsLoggedIn())
                 {
                     GameObject tweetpopup = GameObject.FindWithTag("TweetPopup");
                     // A popup is created only when no active one is found, so repeated taps do not
@@ -44,14 +44,14 @@ namespace Prime31
                 }
                 else
                 {
-                    soundmanger.TwitterLogin();
+                    socialManager.TwitterLogin();
                 }
             }
             else if (name.Equals("btnPostTweet"))
             {
                 // Needs an active object tagged TweetField with a SocialManagerLocalize.
-                SocialManagerLocalize gm = GameObject.FindWithTag("TweetField").GetComponent<SocialManagerLocalize>();
-                gm.postTweet();
+                SocialManagerLocalize socialManagerLocalize = GameObject.FindWithTag("TweetField").GetComponent<SocialManagerLocalize>();
+                socialManagerLocalize.postTweet();
 
                  if (UserPrefs.isSound)
                 {
@@ -66,8 +66,8 @@ namespace Prime31
             else if (name.Equals("btnCancelTweet"))
             {
                 Debug.LogError(Constants.tweetText);
-                SocialManagerLocalize gm = GameObject.FindWithTag("TweetField").GetComponent<SocialManagerLocalize>();
-                gm.hideTwitterDialogue();
+                SocialManagerLocalize socialManagerLocalize = GameObject.FindWithTag("TweetField").GetComponent<SocialManagerLocalize>();
+                socialManagerLocalize.hideTwitterDialogue();
                 if (UserPrefs.isSound)
                 {
                     GameManager.Instance.ChangeState(GameManager.SoundState.UNMUTESOUND);
