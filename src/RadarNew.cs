@@ -65,8 +65,8 @@ public class RadarNew : MonoBehaviour {
     float playerFOVBlipPosX, playerFOVBlipPosY, playerFOVBlipSize;
     public float radarMaxDistance;
 
-    GameObject[] gos1, gos2, gos3, gos4, gos6, gos7;
-    GameObject gos5, gos8;
+    GameObject[] type1Animals, type2Animals, type3Animals, sleepingPlaces, waterPlanes, carrions;
+    GameObject mate, home;
 
     /// <summary>
     /// Raised for one second so each OnGUI pass in that window rescans for tags; call setSearchFlag
@@ -151,36 +151,36 @@ public class RadarNew : MonoBehaviour {
     void DrawBlipsForType1(string tagName)
     {
 		if (searchFlag) {
-			gos1 = GameObject.FindGameObjectsWithTag (tagName);
+			type1Animals = GameObject.FindGameObjectsWithTag (tagName);
 
-			for (int i = 0; i < gos1.Length; i++) {
-				index = gos1 [i].name.IndexOf (removeString);
-				gos1 [i].name = (index < 0) ? gos1 [i].name : gos1 [i].name.Remove (index, removeString.Length);
+			for (int i = 0; i < type1Animals.Length; i++) {
+				index = type1Animals [i].name.IndexOf (removeString);
+				type1Animals [i].name = (index < 0) ? type1Animals [i].name : type1Animals [i].name.Remove (index, removeString.Length);
 			}
 		}
 
-        for (int i = 0; i < gos1.Length; i++)
+        for (int i = 0; i < type1Animals.Length; i++)
         {
             // Only these names get a marker; other animals with this tag are not drawn.
-            if (gos1[i].name.Equals("Lion"))
+            if (type1Animals[i].name.Equals("Lion"))
             {
-                drawBlip(gos1[i], blipLion);
+                drawBlip(type1Animals[i], blipLion);
             }
-            else if (gos1[i].name.Equals("Bear"))
+            else if (type1Animals[i].name.Equals("Bear"))
             {
-                drawBlip(gos1[i], blipBear);
+                drawBlip(type1Animals[i], blipBear);
             }
-            else if (gos1[i].name.Equals("Elephant"))
+            else if (type1Animals[i].name.Equals("Elephant"))
             {
-                drawBlip(gos1[i], blipElephant);
+                drawBlip(type1Animals[i], blipElephant);
             }
-            else if (gos1[i].name.Equals("Rhino"))
+            else if (type1Animals[i].name.Equals("Rhino"))
             {
-                drawBlip(gos1[i], blipRhino);
+                drawBlip(type1Animals[i], blipRhino);
             }
-            else if (gos1[i].name.Equals("Velociraptor"))
+            else if (type1Animals[i].name.Equals("Velociraptor"))
             {
-                drawBlip(gos1[i], blipVelociraptor);
+                drawBlip(type1Animals[i], blipVelociraptor);
             }
         }
     }
@@ -188,27 +188,27 @@ public class RadarNew : MonoBehaviour {
     void DrawBlipsForType2(string tagName)
     {
 		if (searchFlag) {
-			gos2 = GameObject.FindGameObjectsWithTag (tagName);
+			type2Animals = GameObject.FindGameObjectsWithTag (tagName);
 
-			for (int i = 0; i < gos2.Length; i++) {
-				index = gos2 [i].name.IndexOf (removeString);
-				gos2 [i].name = (index < 0) ? gos2 [i].name : gos2 [i].name.Remove (index, removeString.Length);
+			for (int i = 0; i < type2Animals.Length; i++) {
+				index = type2Animals [i].name.IndexOf (removeString);
+				type2Animals [i].name = (index < 0) ? type2Animals [i].name : type2Animals [i].name.Remove (index, removeString.Length);
 			}
 		}
 
-        for (int i = 0; i < gos2.Length; i++)
+        for (int i = 0; i < type2Animals.Length; i++)
         {
-            if (gos2[i].name.Equals("Fox"))
+            if (type2Animals[i].name.Equals("Fox"))
             {
-                drawBlip(gos2[i], blipFox);
+                drawBlip(type2Animals[i], blipFox);
             }
-            else if (gos2[i].name.Equals("Wolf"))
+            else if (type2Animals[i].name.Equals("Wolf"))
             {
-                drawBlip(gos2[i], blipWolf);
+                drawBlip(type2Animals[i], blipWolf);
             }
-            else if (gos2[i].name.Equals("Buffalo"))
+            else if (type2Animals[i].name.Equals("Buffalo"))
             {
-                drawBlip(gos2[i], blipBuffalo);
+                drawBlip(type2Animals[i], blipBuffalo);
             }
         }
     }
@@ -216,35 +216,35 @@ public class RadarNew : MonoBehaviour {
     void DrawBlipsForType3(string tagName)
     {
 		if (searchFlag) {
-			gos3 = GameObject.FindGameObjectsWithTag (tagName);
+			type3Animals = GameObject.FindGameObjectsWithTag (tagName);
 
-			for (int i = 0; i < gos3.Length; i++) {
-				index = gos3 [i].name.IndexOf (removeString);
-				gos3 [i].name = (index < 0) ? gos3 [i].name : gos3 [i].name.Remove (index, removeString.Length);
+			for (int i = 0; i < type3Animals.Length; i++) {
+				index = type3Animals [i].name.IndexOf (removeString);
+				type3Animals [i].name = (index < 0) ? type3Animals [i].name : type3Animals [i].name.Remove (index, removeString.Length);
 			}
 		}
 
-        for (int i = 0; i < gos3.Length; i++)
+        for (int i = 0; i < type3Animals.Length; i++)
         {
-            if (gos3[i].name.Equals("Stag"))
+            if (type3Animals[i].name.Equals("Stag"))
             {
-                drawBlip(gos3[i], blipStag);
+                drawBlip(type3Animals[i], blipStag);
             }
-            else if (gos3[i].name.Equals("Sheep"))
+            else if (type3Animals[i].name.Equals("Sheep"))
             {
-                drawBlip(gos3[i], blipSheep);
+                drawBlip(type3Animals[i], blipSheep);
             }
-            else if (gos3[i].name.Equals("Hare"))
+            else if (type3Animals[i].name.Equals("Hare"))
             {
-                drawBlip(gos3[i], blipHare);
+                drawBlip(type3Animals[i], blipHare);
             }
-            else if (gos3[i].name.Equals("Deer"))
+            else if (type3Animals[i].name.Equals("Deer"))
             {
-                drawBlip(gos3[i], blipDeer);
+                drawBlip(type3Animals[i], blipDeer);
             }
-            else if (gos3[i].name.Equals("Goat"))
+            else if (type3Animals[i].name.Equals("Goat"))
             {
-                drawBlip(gos3[i], blipGoat);
+                drawBlip(type3Animals[i], blipGoat);
             }
         }
     }
@@ -252,59 +252,59 @@ public class RadarNew : MonoBehaviour {
     void DrawBlipSleepingArea(string tagName)
     {
 		if (searchFlag) {
-			gos4 = GameObject.FindGameObjectsWithTag (tagName);
+			sleepingPlaces = GameObject.FindGameObjectsWithTag (tagName);
 		}
 
-		for (int i = 0; i < gos4.Length; i++) {
-			drawBlip (gos4 [i], blipSleepingArea);
+		for (int i = 0; i < sleepingPlaces.Length; i++) {
+			drawBlip (sleepingPlaces [i], blipSleepingArea);
 		}
     }
 
     void DrawBlipMate(string tagName)
     {        
 		if (searchFlag) {
-			gos5 = GameObject.FindWithTag (tagName);
+			mate = GameObject.FindWithTag (tagName);
 
 			// If no mate is found, the mate from the previous scan is still drawn until the next
 			// scan.
-			if (!gos5) {
+			if (!mate) {
 				return;
 			}
 		}
 
-		if (gos5 != null) {
-			drawBlip (gos5, blipMate);
+		if (mate != null) {
+			drawBlip (mate, blipMate);
 		}
     }
 
     void DrawBlipWaterArea()
     {
 		if (searchFlag) {
-			gos6 = GameObject.FindGameObjectsWithTag ("WaterPlaneMesh");
+			waterPlanes = GameObject.FindGameObjectsWithTag ("WaterPlaneMesh");
 		}
 
-		for (int i = 0; i < gos6.Length; i++) {
-			drawBlip (gos6 [i], blipWater);
+		for (int i = 0; i < waterPlanes.Length; i++) {
+			drawBlip (waterPlanes [i], blipWater);
 		}
     }
     
     void DrawBlipsForCarrion(string tagName)
     {
 		if (searchFlag) {
-			gos7 = GameObject.FindGameObjectsWithTag (tagName);
+			carrions = GameObject.FindGameObjectsWithTag (tagName);
 
-			for (int i = 0; i < gos7.Length; i++) {
-				index = gos7 [i].name.IndexOf (removeString);
-				gos7 [i].name = (index < 0) ? gos7 [i].name : gos7 [i].name.Remove (index, removeString.Length);
+			for (int i = 0; i < carrions.Length; i++) {
+				index = carrions [i].name.IndexOf (removeString);
+				carrions [i].name = (index < 0) ? carrions [i].name : carrions [i].name.Remove (index, removeString.Length);
 			}
 		}
 
-        for (int i = 0; i < gos7.Length; i++)
+        for (int i = 0; i < carrions.Length; i++)
         {
 			// Carrion can be destroyed between scans; Unity's overloaded bool check skips
 			// destroyed objects.
-			if (gos7 [i]) {
-				drawBlip (gos7 [i], blipCarrion);
+			if (carrions [i]) {
+				drawBlip (carrions [i], blipCarrion);
 			}
         }
     }
@@ -313,9 +313,9 @@ public class RadarNew : MonoBehaviour {
     {
         if (searchFlag)
         {
-            gos8 = GameObject.FindWithTag("Home");
+            home = GameObject.FindWithTag("Home");
         }
-        drawBlip(gos8, blipHome);
+        drawBlip(home, blipHome);
     }
 
     /// <summary>
