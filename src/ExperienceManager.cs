@@ -106,7 +106,7 @@ public class ExperienceManager : MonoBehaviour {
             GameObject.FindGameObjectWithTag("QuestDescription").GetComponent<InstantiatePendingMenu>().Menu_Num = 2;
             return;
         }
-        GameObject go_levelUnlock = (GameObject)Instantiate(Resources.Load("uGUIMenus/LevelAnimalUnlock"));
+        Instantiate(Resources.Load("uGUIMenus/LevelAnimalUnlock"));
 
     }
 

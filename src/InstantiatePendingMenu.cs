@@ -66,23 +66,23 @@ public class InstantiatePendingMenu : MonoBehaviour
         // Codes 0 to 4 pick the popup; any other value, including the default -1, shows nothing.
         if (menu_Num == 0)
         {
-            GameObject go_AttackPower = (GameObject)Instantiate(Resources.Load("uGUIMenus/LevelAnimalUnlock"));
+            Instantiate(Resources.Load("uGUIMenus/LevelAnimalUnlock"));
             // Finds the label by tag, so the prefab created just above must carry a Text tagged
             // lbl_LevelAnimalUnlock.
             GameObject.FindWithTag("lbl_LevelAnimalUnlock").GetComponent<UnityEngine.UI.Text>().text = "Attack Power activated.\n Attack damage enhanced.";
         }
         else if (menu_Num == 1)
         {
-            GameObject go_StealthPower = (GameObject)Instantiate(Resources.Load("uGUIMenus/LevelAnimalUnlock"));
+            Instantiate(Resources.Load("uGUIMenus/LevelAnimalUnlock"));
             GameObject.FindWithTag("lbl_LevelAnimalUnlock").GetComponent<UnityEngine.UI.Text>().text = "Stealth Power +1.\n Use stealth to silently kill preys.";
         }
         else if (menu_Num == 2)
         {
-            GameObject go_Animal = (GameObject)Instantiate(Resources.Load("uGUIMenus/LevelAnimalUnlock"));
+            Instantiate(Resources.Load("uGUIMenus/LevelAnimalUnlock"));
         }
         else if (menu_Num == 3)
         {
-            GameObject go_LevelComplete = (GameObject)Instantiate(Resources.Load("uGUIMenus/LevelComplete"));
+            Instantiate(Resources.Load("uGUIMenus/LevelComplete"));
         }
         else if (menu_Num == 4)
         {

@@ -433,7 +433,6 @@ public class PlayerController : MonoBehaviour
     {
         if (other.CompareTag("AttackBuffItem"))
         {
-            GameObject attackBuffInstance;
             // If an attack buff is already active, its timer is reset instead of spawning a second
             // effect.
             if (!Variables.isAttackBuff)
@@ -442,8 +441,7 @@ public class PlayerController : MonoBehaviour
             }
             else
             {
-                attackBuffInstance = GameObject.FindWithTag("AttackBuff");
-                attackBuffInstance.GetComponent<AttackBuffEffectController>().resetAttackBuffTimer();
+                GameObject.FindWithTag("AttackBuff").GetComponent<AttackBuffEffectController>().resetAttackBuffTimer();
             }
             // The pickup's position and rotation are saved before Destroy, while other.transform
             // is still valid. SpawnManager can then place it again later.
@@ -452,13 +450,12 @@ public class PlayerController : MonoBehaviour
             powerUpBO.powerUpPosition = other.transform.position;
             powerUpBO.powerUpRotation = other.transform.rotation;
             GameObject.FindWithTag("Manager").GetComponent<SpawnManager>().savePowerUpTransform(powerUpBO);
-            GameObject gameObjectt = other.gameObject;
-            Destroy(gameObjectt);
+            Destroy(other.gameObject);
             // A notice is shown only if none is on screen, so rapid pickups do not stack panels.
             if (GameObject.FindWithTag("LevelAnimalUnlock") == null)
             {
                 Variables.animalUnlock = false;
-                GameObject levelAnimalUnlock = Instantiate(Resources.Load("uGUIMenus/LevelAnimalUnlock")) as GameObject;
+                Instantiate(Resources.Load("uGUIMenus/LevelAnimalUnlock"));
                 GameObject.FindWithTag("lbl_LevelAnimalUnlock").GetComponent<Text>().text = "Attack Power activated.\n Attack damage enhanced.";
             }
         }
@@ -477,12 +474,11 @@ public class PlayerController : MonoBehaviour
             powerUpBO.powerUpRotation = other.transform.rotation;
             GameObject.FindWithTag("Manager").GetComponent<SpawnManager>().savePowerUpTransform(powerUpBO);
             Instantiate(Resources.Load("Effects/StealthEffect3"), other.transform.position, Quaternion.identity);
-            GameObject gameObjectt = other.gameObject;
-            Destroy(gameObjectt);
+            Destroy(other.gameObject);
             if (GameObject.FindWithTag("LevelAnimalUnlock") == null)
             {
                 Variables.animalUnlock = false;
-                GameObject levelAnimalUnlock = Instantiate(Resources.Load("uGUIMenus/LevelAnimalUnlock")) as GameObject;
+                Instantiate(Resources.Load("uGUIMenus/LevelAnimalUnlock"));
                 GameObject.FindWithTag("lbl_LevelAnimalUnlock").GetComponent<Text>().text = "Stealth Power +1.\n Use stealth to silently kill preys.";
             }
         }
@@ -628,8 +624,7 @@ public class PlayerController : MonoBehaviour
         {
             playerAnimationController.hitAnimation();
             isBusy = true;
-            float time = 0.7f;
-            Invoke("setFree", time);
+            Invoke("setFree", 0.7f);
         }
     }
 
@@ -717,8 +712,7 @@ public class PlayerController : MonoBehaviour
             playerAnimationController.attackAnimation();
             // Attack locks input for 1.0 s, and a charged attack for 1.3 s. These times should
             // stay in step with the animation lengths.
-            float attackTime = 1.0f;
-            Invoke("setFree", attackTime);
+            Invoke("setFree", 1.0f);
         }
     }
 
@@ -729,8 +723,7 @@ public class PlayerController : MonoBehaviour
             isBusy = true;
             isAttack = true;
             playerAnimationController.chargedAttackAnimation();
-            float time = 1.3f;
-            Invoke("setFree", time);
+            Invoke("setFree", 1.3f);
         }
     }
 
