@@ -14,7 +14,7 @@ public class QuestManager : MonoBehaviour
     /// Indexed by ExperienceManager.currentQuest; entries 0 to 19 are filled in Start and again when
     /// each is finished, and a list holds one ID per required kill.
     /// </summary>
-    public List<int>[] questInfo = new List<int>[20];
+    public List<int>[] questInfo = new List<int>[Constants.totalQuests];
 
     public GameObject originalWolfCage;
     public GameObject bigWolfCage;
@@ -30,7 +30,7 @@ public class QuestManager : MonoBehaviour
 
         // The lists must exist before setQuestCount and the hint arrow read
         // questInfo[currentQuest].
-        for (int i = 0; i < 20; i++)
+        for (int i = 0; i < Constants.totalQuests; i++)
         {
             questInfo[i] = new List<int>();
             loadQuest(i);
@@ -213,7 +213,7 @@ public class QuestManager : MonoBehaviour
 
             // After quest 19 the cycle restarts at 0 and questIterations counts the loops, which
             // keeps questInfo indexing within its 20 entries.
-            if (ExperienceManager.currentQuest >= 20)
+            if (ExperienceManager.currentQuest >= Constants.totalQuests)
             {
                 resetGameQuests();
             }
