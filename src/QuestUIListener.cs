@@ -555,7 +555,7 @@ public class QuestUIListener : MonoBehaviour {
 		lbl_questNumber.GetComponent<Text>().text = "Quest: " + quest + " / " + Constants.totalQuests;
 		qdlbl_questNumber.GetComponent<Text>().text = "Quest: " + quest + " / " + Constants.totalQuests;
 
-		// Resets every counter, including anacondaCount, which is absent from this list.
+		// Resets every counter except anacondaCount, which is absent from this list.
 		ratCount = 0;
 		hareCount = 0;
 		compsognathusCount = 0;
